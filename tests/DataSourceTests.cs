@@ -2,9 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Plugin_DataSource_Exhaustive;
-using Plugin_DataSource_Random;
-using Plugin_DataSource_SamplesFromFile;
 using Xunit;
 
 namespace CodeChannelTester.Tests

@@ -1,5 +1,4 @@
 using System;
-using Plugin_Code_Repetition;
 using Xunit;
 
 namespace CodeChannelTester.Tests
