@@ -1,3 +1,4 @@
+using System.Linq;
 using Plugin_Channel_SimpleNoise;
 using Xunit;
 
@@ -24,6 +25,20 @@ namespace CodeChannelTester.Tests
 
             channel.Reset();
             Assert.Equal(received.BurstData, channel.CarryTransmission(sent.Copy()).BurstData);
+        }
+
+        [Fact]
+        public void ZeroSeed_StillGivesVaryingNoise()
+        {
+            Plugin_Channel_SimpleNoise.Plugin_Channel_SimpleNoise channel = new Plugin_Channel_SimpleNoise.Plugin_Channel_SimpleNoise()
+            {
+                RNG_Seed = 0, RNG_Type = RNG_Type.Uniform
+            };
+
+            channel.Reset();
+            channel.CarryTransmission(SoftBurst.PolarEncode(Bits.Parse("10110010")));
+
+            Assert.True(channel.LastError.BurstData.Distinct().Count() > 1);
         }
 
         [Fact]

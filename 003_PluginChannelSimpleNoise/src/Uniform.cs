@@ -8,8 +8,9 @@ namespace Plugin_Channel_SimpleNoise
 
         public void Reset(int Seed1, int Seed2)
         {
-            v1 = (uint)Seed1;
-            v2 = (uint)Seed2;
+            // A zero state stays zero, so a zero seed starts from a nonzero state.
+            v1 = Seed1 != 0 ? (uint)Seed1 : uint.MaxValue;
+            v2 = Seed2 != 0 ? (uint)Seed2 : uint.MaxValue;
         }
 
         /// <summary>
