@@ -61,6 +61,9 @@ namespace CodeChannelTester.Tests
             {
                 Filename = file, UseRandomSampling = false, SampleCount = 10
             };
+            // Go asks for configuration first, as Setup can't read a file that isn't there.
+            Assert.True(source.Configured);
+            Assert.False(new Plugin_DataSource_SamplesFromFile.Plugin_DataSource_SamplesFromFile().Configured);
             source.Setup();
             File.Delete(file);
 

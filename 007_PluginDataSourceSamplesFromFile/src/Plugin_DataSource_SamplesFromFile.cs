@@ -27,7 +27,7 @@ namespace Plugin_DataSource_SamplesFromFile
 		public override string Description { get { return "Data stream produced from entries within a formatted file"; } }
 		public override Version Version { get { return new Version(1, 0); } }
 		public override bool Configurable { get { return true; } }
-		public override bool Configured { get { return true; } }
+		public override bool Configured { get { return File.Exists(Filename); } }
 		public override void Configure()
 		{
 			Configure conf = new Configure(this);
@@ -71,7 +71,7 @@ namespace Plugin_DataSource_SamplesFromFile
 			//return a random sample from the file
 			//as many times as the sample count
 
-			if (UseRandomSampling && CurrentSample > SampleCount)
+			if (UseRandomSampling && (CurrentSample > SampleCount || FileLines.Length == 0))
 				return null;
 
 			//if sampling the file in sequence
