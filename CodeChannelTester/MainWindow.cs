@@ -106,18 +106,15 @@ namespace CodeChannelTester
             {
                 if (typeof(DataSource).IsAssignableFrom(type))
                 {
-                    object DS = Activator.CreateInstance(type);
-                    Available_DataSource.Add((DataSource)DS);
+                    Available_DataSource.Add((DataSource)Activator.CreateInstance(type));
                 }
                 if (typeof(Code).IsAssignableFrom(type))
                 {
-                    object DS = Activator.CreateInstance(type);
-                    Available_Code.Add((Code)DS);
+                    Available_Code.Add((Code)Activator.CreateInstance(type));
                 }
                 if (typeof(Channel).IsAssignableFrom(type))
                 {
-                    object DS = Activator.CreateInstance(type);
-                    Available_Channel.Add((Channel)DS);
+                    Available_Channel.Add((Channel)Activator.CreateInstance(type));
                 }
             }
         }

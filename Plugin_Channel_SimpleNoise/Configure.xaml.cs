@@ -22,11 +22,11 @@ namespace Plugin_Channel_SimpleNoise
 			txtNoiseAmp.Text = plugin.Noise_Amp.ToString();
 			txtNoiseMean.Text = plugin.Noise_Mean.ToString();
 			txtNoiseVar.Text = plugin.Noise_Variance.ToString();
-			rbNoiseBehave_Additive.IsChecked = ( plugin.Noise_Behave == Noise_Behaviour.Additive ? ( bool? )true : ( bool? )false );
-			rbNoiseBehave_Multiplicative.IsChecked = ( plugin.Noise_Behave == Noise_Behaviour.Multiplicative? ( bool? )true : ( bool? )false );
+			rbNoiseBehave_Additive.IsChecked = plugin.Noise_Behave == Noise_Behaviour.Additive;
+			rbNoiseBehave_Multiplicative.IsChecked = plugin.Noise_Behave == Noise_Behaviour.Multiplicative;
 
-			rbNoiseType_Uniform.IsChecked = ( plugin.RNG_Type == RNG_Type.Uniform ? ( bool? )true : ( bool? )false );
-			rbNoiseType_Gaussian.IsChecked = ( plugin.RNG_Type == RNG_Type.Gaussian ? ( bool? )true : ( bool? )false );
+			rbNoiseType_Uniform.IsChecked = plugin.RNG_Type == RNG_Type.Uniform;
+			rbNoiseType_Gaussian.IsChecked = plugin.RNG_Type == RNG_Type.Gaussian;
 		}
 
 		private void btnOK_Click( object sender, RoutedEventArgs e )
