@@ -7,15 +7,14 @@ namespace Plugin_DataSource_Exhaustive {
   /// </summary>
   public partial class Configure : Window {
 
-    Plugin_DataSource_Exhaustive Plugin_DataSource_Exhaustive;
+    Plugin_DataSource_Exhaustive Plugin;
 
     public Configure(Plugin_DataSource_Exhaustive pluginDS) {
-      this.Plugin_DataSource_Exhaustive = pluginDS;
+      this.Plugin = pluginDS;
       InitializeComponent();
-      Plugin_DataSource_Exhaustive ds = Plugin_DataSource_Exhaustive;
-      txtAlignment.Text = ds.Alignment.ToString();
-      txtLengthMin.Text = ds.LengthMin.ToString();
-      txtLengthMax.Text = ds.LengthMax.ToString();
+      txtAlignment.Text = Plugin.Alignment.ToString();
+      txtLengthMin.Text = Plugin.LengthMin.ToString();
+      txtLengthMax.Text = Plugin.LengthMax.ToString();
     }
 
     private void btnOK_Click(object sender, RoutedEventArgs e) {
@@ -45,10 +44,9 @@ namespace Plugin_DataSource_Exhaustive {
         return;
       }
 
-      Plugin_DataSource_Exhaustive ds = this.Plugin_DataSource_Exhaustive;
-      ds.Alignment = alignment;
-      ds.LengthMin = lengthMin;
-      ds.LengthMax = lengthMax;
+      Plugin.Alignment = alignment;
+      Plugin.LengthMin = lengthMin;
+      Plugin.LengthMax = lengthMax;
       Close();
     }
   }

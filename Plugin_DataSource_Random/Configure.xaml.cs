@@ -15,19 +15,18 @@ namespace Plugin_DataSource_Random
         /// </summary>
         public Configure(Plugin_DataSource_Random pluginDS)
         {
-            Plugin_DataSource_Random = pluginDS;
+            Plugin = pluginDS;
             InitializeComponent();
 
-            var P = Plugin_DataSource_Random;
-            txtSamples.Text = P.BurstCount.ToString();
-            txtAlignment.Text = P.Alignment.ToString();
-            txtLengthAvg.Text = P.AverageSize.ToString();
-            txtLengthDev.Text = P.SizeDeviation.ToString();
+            txtSamples.Text = Plugin.BurstCount.ToString();
+            txtAlignment.Text = Plugin.Alignment.ToString();
+            txtLengthAvg.Text = Plugin.AverageSize.ToString();
+            txtLengthDev.Text = Plugin.SizeDeviation.ToString();
             // A null seed shows as an empty box, which the OK handler reads back as no seed.
-            txtRNGSeed.Text = P.RNG_Seed.ToString();
+            txtRNGSeed.Text = Plugin.RNG_Seed.ToString();
         }
 
-        Plugin_DataSource_Random Plugin_DataSource_Random;
+        Plugin_DataSource_Random Plugin;
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
@@ -68,15 +67,14 @@ namespace Plugin_DataSource_Random
             }
 
             // all data retrieved
-            var P = Plugin_DataSource_Random;
-            P.BurstCount = samples;
-            P.Alignment = align;
-            P.AverageSize = lenAvg;
-            P.SizeDeviation = lenDev;
+            Plugin.BurstCount = samples;
+            Plugin.Alignment = align;
+            Plugin.AverageSize = lenAvg;
+            Plugin.SizeDeviation = lenDev;
             // Cleared first so that an empty or whitespace box removes any earlier seed.
-            P.RNG_Seed = null;
+            Plugin.RNG_Seed = null;
             if (!string.IsNullOrWhiteSpace(txtRNGSeed.Text))
-                P.RNG_Seed = rngSeed;
+                Plugin.RNG_Seed = rngSeed;
             Close();
         }
     }
