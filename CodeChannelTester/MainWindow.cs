@@ -233,7 +233,7 @@ namespace CodeChannelTester
         private void TestLoop()
         {
             int SampleNumber = 0;
-            BitArray DataSource;
+            BitArray InputData;
             SoftBurst Encoded;
             SoftBurst Transmit_Error;
             SoftBurst Received_Sample;
@@ -242,13 +242,13 @@ namespace CodeChannelTester
 
             // GetNextBurst returning null ends the run. A source that returns null at once leaves
             // an empty log.
-            while ((DataSource = Selected_DataSource.GetNextBurst()) != null)
+            while ((InputData = Selected_DataSource.GetNextBurst()) != null)
             {
                 // The code gets a clone and the channel and decoder get copies. If a plugin
                 // changes the burst it is given, the logged Input, Encoded and Received values
                 // stay as they were, and Success still compares against the untouched source
                 // burst.
-                Encoded = Selected_Code.EncodeBurst(DataSource.Clone() as BitArray);
+                Encoded = Selected_Code.EncodeBurst(InputData.Clone() as BitArray);
                 Received_Sample = Selected_Channel.CarryTransmission(Encoded.Copy());
                 // A channel that reports its own LastError is logged as is. Only when it reports
                 // null is the error rebuilt from the difference between the encoded and received
@@ -256,11 +256,11 @@ namespace CodeChannelTester
                 Transmit_Error = Selected_Channel.LastError;
                 if (Selected_Channel.LastError == null) Transmit_Error = SoftBurst.EditDifference(Encoded, Received_Sample);
                 FinalData = Selected_Code.DecodeBurst(Received_Sample.Copy());
-                Success = BitArrayEqual(DataSource, FinalData);
+                Success = BitArrayEqual(InputData, FinalData);
                 System.Data.DataRow r = Sample_Log.NewRow();
                 // The counter is pre-incremented, so the first sample is numbered 1.
                 r["SampleNumber"] = ++SampleNumber;
-                r["Input"] = DataSource;
+                r["Input"] = InputData;
                 r["Encoded"] = Encoded;
                 r["Error"] = Transmit_Error;
                 r["Received"] = Received_Sample;

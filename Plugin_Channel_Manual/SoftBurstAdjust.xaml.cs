@@ -43,12 +43,12 @@ namespace Plugin_Channel_Manual
 
             public static List<BurstDeltaItem> ListFromBurst(SoftBurst sb)
             {
-                List<BurstDeltaItem> ltl = new List<BurstDeltaItem>();
+                List<BurstDeltaItem> items = new List<BurstDeltaItem>();
                 for (int i=0; i < sb.BurstData.Length; i++)
                 {
-                    ltl.Add(new BurstDeltaItem(i, sb.BurstData[i]));
+                    items.Add(new BurstDeltaItem(i, sb.BurstData[i]));
                 }
-                return ltl;
+                return items;
             }
         }
 

@@ -45,10 +45,10 @@ namespace Plugin_DataSource_SamplesFromFile
 				return;
 			}
 
-			int th_rng_seed = 0;
-			is_num = int.TryParse(txtRNGSeed.Text, out th_rng_seed);
+			int rng_seed = 0;
+			is_num = int.TryParse(txtRNGSeed.Text, out rng_seed);
 			// An empty box is allowed and means unseeded; zero is accepted as a seed.
-			if(!string.IsNullOrWhiteSpace(txtRNGSeed.Text) && (!is_num || th_rng_seed < 0))
+			if(!string.IsNullOrWhiteSpace(txtRNGSeed.Text) && (!is_num || rng_seed < 0))
 			{
 				System.Windows.MessageBox.Show("RNG seed should be a positive integer or empty");
 				return;
@@ -62,7 +62,7 @@ namespace Plugin_DataSource_SamplesFromFile
 			Plugin.SampleCount = sample_count;
 			Plugin.RNG_Seed = null;
 			if(!string.IsNullOrWhiteSpace(txtRNGSeed.Text))
-				Plugin.RNG_Seed = th_rng_seed;
+				Plugin.RNG_Seed = rng_seed;
 			this.Close();
 		}
 
